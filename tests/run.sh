@@ -9,7 +9,7 @@ title=$(sed -n 's/^ *"\([^"\\]*\)",$/\1/p' src/Program.cs | head -1)
 Xvfb -displayfd 9 -nolisten tcp 9>"$tmp/display" 2>/dev/null & xvfb=$!
 upto() { for i in $(seq 60); do "$@" && return; sleep .5; done; return 1; }
 upto test -s "$tmp/display"; export DISPLAY=:$(cat "$tmp/display")
-# launch FILE PATH: starts the launcher in a new scratch folder, with the script file if FILE is set
+# launch NAME FILE PATH: starts the launcher in scratch folder NAME, with the script file if FILE is set
 launch() {
   mkdir -p "$tmp/$1/$dir" && cd "$tmp/$1" && { [ "$2" ] && touch "$vbs"; }
   PATH=$3 mono "$root/bin/Program.exe" >out 2>&1 & pid=$!
