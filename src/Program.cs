@@ -15,7 +15,7 @@ namespace TecniPosLauncher
             if (!File.Exists(RutaVbs))
             {
                 MessageBox.Show(
-                    "No se encontró el archivo de inicio de TecniPos.\r\n\r\nRuta:\r\nC:\\TecniPos\\iniciar.vbs",
+                    "No se encontró el archivo de inicio de TecniPos.\r\n\r\nRuta:\r\n" + RutaVbs,
                     "TecniPos",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
@@ -28,9 +28,8 @@ namespace TecniPosLauncher
                 ProcessStartInfo psi = new ProcessStartInfo();
                 psi.FileName = "wscript.exe";
                 // The path is quoted so wscript receives it as a single argument even if the
-                // folder is ever renamed to contain spaces; it must stay in step with RutaVbs and
-                // the path shown in the message.
-                psi.Arguments = "\"C:\\TecniPos\\iniciar.vbs\"";
+                // folder is ever renamed to contain spaces.
+                psi.Arguments = "\"" + RutaVbs + "\"";
                 // UseShellExecute must be false for CreateNoWindow to take effect.
                 psi.UseShellExecute = false;
                 psi.CreateNoWindow = true;
